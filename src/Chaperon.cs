@@ -71,6 +71,10 @@ public class Chaperon : MonoBehaviour
     /// If both flags are set, chap2 is loaded before loup2 is asked for.
     /// </summary>
     void OnMouseDown(){
+        // Clicks are ignored while the pause menu is open.
+        if (this.controller.menu && this.controller.menu.visible){
+            return;
+        }
         if (this.end){
             SceneManager.LoadScene("chap2");
         }

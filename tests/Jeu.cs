@@ -1,0 +1,41 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The engine stand-in is static: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>The player's and the host's part, shared by the tests.</summary>
+public static class Jeu
+{
+    /// <summary>Loads the scene by name, with no key held, before the test builds it.</summary>
+    public static void Charger(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        foreach (string touche in new[] { "space", "escape", "left", "right" })
+        {
+            Host.ReleaseKey(touche);
+        }
+        Host.Frame();
+    }
+
+    public static void Appuyer(string touche = "space")
+    {
+        Host.ReleaseKey(touche);
+        Host.Frame();
+    }
+
+    public static void Attendre(float secondes)
+    {
+        for (double fin = Host.time + secondes; Host.time < fin;)
+        {
+            Host.Frame();
+        }
+    }
+
+    public static string Scene => SceneManager.GetActiveScene().name;
+
+    public static bool Visible(GameObject objet) => objet.GetComponent<SpriteRenderer>().enabled;
+
+    public static bool Grande(GameObject bulle) => bulle.transform.lossyScale.x == 15;
+}
