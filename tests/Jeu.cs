@@ -33,6 +33,31 @@ public static class Jeu
         }
     }
 
+    public static MenuEnJeu NouveauMenu()
+    {
+        MenuEnJeu menu = new GameObject("MenuEnJeu").AddComponent<MenuEnJeu>();
+        menu.buttons = new GameObject("Boutons");
+        return menu;
+    }
+
+    /// <summary>An object with a SpriteRenderer, hidden or shown, and an Animator for bubbles.</summary>
+    public static GameObject Sprite(string nom, bool visible = false)
+    {
+        GameObject objet = new GameObject(nom);
+        objet.AddComponent<Animator>();
+        objet.AddComponent<SpriteRenderer>().enabled = visible;
+        return objet;
+    }
+
+    public static clickable Cliquable(string tag, MenuEnJeu menu, GameObject loup)
+    {
+        clickable cliquable = new GameObject(tag) { tag = tag }.AddComponent<clickable>();
+        cliquable.cursorTexture = new Texture2D();
+        cliquable.menu = menu;
+        cliquable.loup = loup;
+        return cliquable;
+    }
+
     public static string Scene => SceneManager.GetActiveScene().name;
 
     public static bool Visible(GameObject objet) => objet.GetComponent<SpriteRenderer>().enabled;
