@@ -5,14 +5,6 @@ using Xunit;
 /// <summary>Jobs of the menu and of chap1, played in the scene that the example builds.</summary>
 public class ChapitreUnTests
 {
-    private static Chap1 NouveauChap1()
-    {
-        Jeu.Charger("chap1");
-        Chap1 chap1 = new Chap1();
-        Host.Frame();
-        return chap1;
-    }
-
     [Fact]
     public void MenuPrincipal_ChaqueBoutonChargeSaSceneEtQuitDemandeLaSortie()
     {
@@ -39,7 +31,7 @@ public class ChapitreUnTests
     [Fact]
     public void MenuPause_EchapMontreEtCacheLesBoutons_EtLaPauseIgnoreTouchesEtClics()
     {
-        Chap1 chap1 = NouveauChap1();
+        Chap1 chap1 = Jeu.NouveauChap1();
         Assert.False(chap1.menu.buttons.activeSelf);
         chap1.EntrerDansLaZone();
         Jeu.Appuyer("escape");
@@ -65,7 +57,7 @@ public class ChapitreUnTests
     [Fact]
     public void Marche_DroiteGaucheEtArret()
     {
-        Chap1 chap1 = NouveauChap1();
+        Chap1 chap1 = Jeu.NouveauChap1();
         Rigidbody2D corps = chap1.chaperon.GetComponent<Rigidbody2D>();
         Animator animator = chap1.chaperon.GetComponent<Animator>();
         Host.HoldKey("right");
@@ -87,7 +79,7 @@ public class ChapitreUnTests
     [Fact]
     public void DialogueIntro_ChaqueEspaceAlterneLesBulles_PuisLeChoixEtLeClicChargentChap2()
     {
-        Chap1 chap1 = NouveauChap1();
+        Chap1 chap1 = Jeu.NouveauChap1();
         chap1.chaperon.GetComponent<SpriteRenderer>().enabled = false;
         chap1.EntrerDansLaZone();
         Host.Frame();

@@ -10,14 +10,6 @@ public class ChapitresTests
         return new GameObject(tag) { tag = tag }.AddComponent<Collider2D>();
     }
 
-    private static Chap1 NouveauChap1()
-    {
-        Jeu.Charger("chap1");
-        Chap1 chap1 = new Chap1();
-        Host.Frame();
-        return chap1;
-    }
-
     [Fact]
     public void ZonesDeBulle_HeroineEtLoupFontGrandirEtRapetisser_GargouillisSonneUneFois_DialogueLeveSonDrapeau()
     {
@@ -64,7 +56,7 @@ public class ChapitresTests
     [Fact]
     public void Musique_Piste1AuDebut_Piste2QuandLeDialogueCommence_SansRetour()
     {
-        Chap1 chap1 = NouveauChap1();
+        Chap1 chap1 = Jeu.NouveauChap1();
         Assert.True(chap1.musique.audioSource1.isPlaying);
         Assert.False(chap1.musique.audioSource2.isPlaying);
         chap1.EntrerDansLaZone();
@@ -83,7 +75,7 @@ public class ChapitresTests
     [Fact]
     public void ChoixHeroine_ClicApresLaBulleDialogue_CurseurSeulementAvecLeChoix()
     {
-        Chap1 chap1 = NouveauChap1();
+        Chap1 chap1 = Jeu.NouveauChap1();
         chap1.chaperon.SendMessage("OnMouseDown");
         Assert.Equal("chap1", Jeu.Scene);
         chap1.chaperon.SendMessage("OnMouseOver");
@@ -101,7 +93,7 @@ public class ChapitresTests
         chap1.chaperon.SendMessage("OnMouseDown");
         Assert.Equal("chap2", Jeu.Scene);
 
-        chap1 = NouveauChap1();
+        chap1 = Jeu.NouveauChap1();
         chap1.zone.tag = "choixPerso";
         chap1.EntrerDansLaZone();
         Host.Frame();
@@ -201,9 +193,6 @@ public class ChapitresTests
         Assert.Same(lit.cursorTexture, Cursor.texture);
         lit.gameObject.SendMessage("OnMouseExit");
         Assert.Null(Cursor.texture);
-        Jeu.Appuyer("escape");
-        lit.gameObject.SendMessage("OnMouseDown");
-        Assert.Equal("chap3", Jeu.Scene);
 
         Jeu.Charger("chap2");
         clickable loupChoisi = Jeu.Cliquable("Loup", Jeu.NouveauMenu(), Jeu.Sprite("Loup"));

@@ -19,6 +19,15 @@ public static class Jeu
         Host.Frame();
     }
 
+    /// <summary>chap1 as the example builds it, after its first frame.</summary>
+    public static Chap1 NouveauChap1()
+    {
+        Charger("chap1");
+        Chap1 chap1 = new Chap1();
+        Host.Frame();
+        return chap1;
+    }
+
     public static void Appuyer(string touche = "space")
     {
         Host.ReleaseKey(touche);
