@@ -78,9 +78,8 @@ public class loupBadEnd : MonoBehaviour
             dansPlacard = true;
         }
 
-        // This keeps firing on later space presses; Destroy on an already destroyed object throws,
-        // so grandMere must not be destroyed twice here.
-        if(dansPlacard && Input.GetKeyUp("space") && !menu.visible)
+        // Only while grandMere is still there: Destroy on an already destroyed object throws.
+        if(dansPlacard && grandMere && Input.GetKeyUp("space") && !menu.visible)
         {
             imageRenderer.enabled = false;
             narrationRenderer.enabled = false;

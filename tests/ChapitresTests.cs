@@ -144,7 +144,7 @@ public class ChapitresTests
             foreach (clickable fleur in (tag == "fleur" ? fleurs : fleurs[..1]))
             {
                 Assert.True(stop);
-                fleur.gameObject.SendMessage("OnMouseOver");
+                Cursor.SetCursor(fleur.cursorTexture, Vector2.zero, CursorMode.Auto);
                 fleur.gameObject.SendMessage("OnMouseDown");
                 Assert.Null(Cursor.texture);
                 Host.Frame();
@@ -171,24 +171,18 @@ public class ChapitresTests
         // choice shows.
         Jeu.Charger("chap3");
         MenuEnJeu menu = Jeu.NouveauMenu();
-        GameObject chaperon = Jeu.Sprite("Chaperon");
-        chaperon.tag = "Chaperon";
-        chaperon.AddComponent<Rigidbody2D>().velocity = new Vector2(30, 0);
-        BulleManager bulleEnd = new GameObject("bulleEnd").AddComponent<BulleManager>();
-        (bulleEnd.bulle1, bulleEnd.bulle2, bulleEnd.choix) = (Chap1.NouvelleBulle("Bulle1", 1), Chap1.NouvelleBulle("Bulle2", 1), Jeu.Sprite("Choix"));
+        BulleManager bulleEnd = Jeu.NouveauBulleManager(menu);
         bulleEnd.bulle2.tag = "maison";
-        (bulleEnd.chaperon, bulleEnd.menu) = (chaperon, menu);
+        Rigidbody2D corps = bulleEnd.chaperon.GetComponent<Rigidbody2D>();
+        corps.velocity = new Vector2(30, 0);
         clickable lit = Jeu.Cliquable("Lit", menu, Jeu.Sprite("Loup"));
         lit.bulleEnd = bulleEnd;
         Host.Frame();
-        bulleEnd.gameObject.SendMessage("OnTriggerEnter2D", chaperon.AddComponent<Collider2D>());
         lit.gameObject.SendMessage("OnMouseOver");
         Assert.Null(Cursor.texture);
-        Jeu.Appuyer();
-        Jeu.Appuyer();
-        Host.Frame();
+        Jeu.JouerIntro(bulleEnd);
         Assert.True(bulleEnd.end && Jeu.Visible(bulleEnd.choix));
-        Assert.Equal(0, chaperon.GetComponent<Rigidbody2D>().velocity.x);
+        Assert.Equal(0, corps.velocity.x);
         lit.gameObject.SendMessage("OnMouseOver");
         Assert.Same(lit.cursorTexture, Cursor.texture);
         lit.gameObject.SendMessage("OnMouseExit");
@@ -222,12 +216,10 @@ public class ChapitresTests
             (this.loup3.menu, this.loup3.loup, this.loup3.choix, this.loup3.bullenulle) = (menu, Jeu.Sprite("Loup"), Jeu.Sprite("Choix"), new GameObject("bullenulle"));
             (this.loup3.bulle1, this.loup3.bulle2, this.loup3.bulle3, this.loup3.bulle4) = (Jeu.Sprite("1"), Jeu.Sprite("2"), Jeu.Sprite("3"), Jeu.Sprite("4"));
             (this.loup3.bulle5, this.loup3.bulle6, this.loup3.bulle7, this.loup3.bulle8) = (Jeu.Sprite("5"), Jeu.Sprite("6"), Jeu.Sprite("7"), Jeu.Sprite("8"));
-            this.bulleManager = new GameObject("BulleManager").AddComponent<BulleManager>();
-            (this.bulleManager.bulle1, this.bulleManager.bulle2, this.bulleManager.choix) = (Chap1.NouvelleBulle("Intro1", 1), Chap1.NouvelleBulle("Intro2", 1), Jeu.Sprite("ChoixIntro"));
+            this.bulleManager = Jeu.NouveauBulleManager(menu);
             this.bulleManager.bulle1.GetComponent<SpriteRenderer>().enabled = false;
-            this.bulleManager.chaperon = Jeu.Sprite("Chaperon");
-            this.bulleManager.chaperon.AddComponent<Rigidbody2D>();
-            (this.bulleManager.menu, this.bulleManager.loup3) = (menu, this.loup3);
+            this.bulleManager.bulle2.GetComponent<SpriteRenderer>().enabled = false;
+            this.bulleManager.loup3 = this.loup3;
             this.porte = Jeu.Cliquable("porte", menu, this.loup3.loup);
             this.placard = Jeu.Cliquable("placard", menu, this.loup3.loup);
             this.gm = Jeu.Cliquable("GM", menu, this.loup3.loup);
@@ -238,21 +230,11 @@ public class ChapitresTests
             Host.Frame();
         }
 
-        public GameObject Bulle(int numero)
-        {
-            return new[] { this.loup3.bulle1, this.loup3.bulle2, this.loup3.bulle3, this.loup3.bulle4, this.loup3.bulle5, this.loup3.bulle6, this.loup3.bulle7, this.loup3.bulle8 }[numero - 1];
-        }
-
-        /// <summary>Space on each bubble from the first to the last, each one open and at 15.</summary>
+        /// <summary>Space on each of loup3's bubbles from the first to the last.</summary>
         public void Dialogue(int premiere, int derniere)
         {
-            for (int numero = premiere; numero <= derniere; numero++)
-            {
-                Assert.True(Jeu.Visible(this.Bulle(numero)) && Jeu.Grande(this.Bulle(numero)));
-                Jeu.Appuyer();
-                Jeu.Attendre(0.3f);
-                Assert.False(this.Bulle(numero));
-            }
+            GameObject[] bulles = { this.loup3.bulle1, this.loup3.bulle2, this.loup3.bulle3, this.loup3.bulle4, this.loup3.bulle5, this.loup3.bulle6, this.loup3.bulle7, this.loup3.bulle8 };
+            Jeu.FermerBulles(0.3f, bulles[(premiere - 1)..derniere]);
         }
 
         /// <summary>bullenulle goes, and bubble 1 opens to 15.</summary>

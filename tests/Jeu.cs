@@ -58,6 +58,41 @@ public static class Jeu
         return objet;
     }
 
+    /// <summary>A BulleManager with two one-sprite bubbles, its hidden choice and its heroine.</summary>
+    public static BulleManager NouveauBulleManager(MenuEnJeu menu)
+    {
+        BulleManager manager = new GameObject("BulleManager").AddComponent<BulleManager>();
+        (manager.bulle1, manager.bulle2, manager.choix) = (Chap1.NouvelleBulle("Intro1", 1), Chap1.NouvelleBulle("Intro2", 1), Sprite("Choix"));
+        manager.chaperon = Sprite("Chaperon");
+        manager.chaperon.tag = "Chaperon";
+        manager.chaperon.AddComponent<Rigidbody2D>();
+        manager.chaperon.AddComponent<Collider2D>();
+        manager.menu = menu;
+        return manager;
+    }
+
+    /// <summary>The heroine enters the zone and space plays both bubbles until they are gone.</summary>
+    public static void JouerIntro(BulleManager manager)
+    {
+        manager.gameObject.SendMessage("OnTriggerEnter2D", manager.chaperon.GetComponent<Collider2D>());
+        Appuyer();
+        Appuyer();
+        Host.Frame();
+        Assert.False(manager.bulle1 || manager.bulle2);
+    }
+
+    /// <summary>Space on each bubble in turn, each one shown and at 15, then the wait for its destroy.</summary>
+    public static void FermerBulles(float attente, params GameObject[] bulles)
+    {
+        foreach (GameObject bulle in bulles)
+        {
+            Assert.True(Visible(bulle) && Grande(bulle));
+            Appuyer();
+            Attendre(attente);
+            Assert.False(bulle);
+        }
+    }
+
     public static clickable Cliquable(string tag, MenuEnJeu menu, GameObject loup)
     {
         clickable cliquable = new GameObject(tag) { tag = tag }.AddComponent<clickable>();
