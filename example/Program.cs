@@ -2,7 +2,6 @@
 // Menu and presses its loadChaperon button, then builds chap1 from GameObjects and the game's own
 // scripts and plays it, through the engine stand-in, to the click on the heroine that loads chap2.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
