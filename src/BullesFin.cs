@@ -105,7 +105,7 @@ public class BullesFin : MonoBehaviour
             }
 
             // The bubbles chain: each one grows only after the previous one is destroyed.
-            if (this.bulle1 == null && this.bulle2){
+            if (this.bulle1 == null && this.bulle2 && !this.bulle2Renderer.enabled){
                 this.bulle2Renderer.enabled = true;
                 this.animator2.SetBool("isBig", true);
             }
@@ -118,7 +118,7 @@ public class BullesFin : MonoBehaviour
                 }
             }
 
-            if (this.bulle3 && this.bulle2 == null){
+            if (this.bulle3 && this.bulle2 == null && !this.bulle3Renderer.enabled){
                 this.bulle3Renderer.enabled = true;
                 this.animator3.SetBool("isBig", true);
             }

@@ -39,8 +39,9 @@ public class Chaperon : MonoBehaviour
         this.animator.SetBool("isWalkingRight", this.controller.isWalkingRight);
 
         if (this.controller.isWalkingRight){
-            // Right walks at 30; otherwise velocity, vertical included, is set to zero each frame.
-            this.rigidbody.velocity = new Vector2(30f, 30f * rigidbody.velocity.y);
+            // Right walks at 30 and keeps the vertical velocity; otherwise velocity, vertical
+            // included, is set to zero each frame.
+            this.rigidbody.velocity = new Vector2(30f, rigidbody.velocity.y);
         }else{
             this.rigidbody.velocity = new Vector2(0f, 0f * rigidbody.velocity.y);
         }
@@ -53,8 +54,8 @@ public class Chaperon : MonoBehaviour
         }
 
         if (this.bulleScript && this.bulleScript.dialogue){
-            // end only needs a SpriteRenderer on the choice object, not that it is visible, so a
-            // click may load chap2 early.
+            // end only needs a SpriteRenderer on the choice object; a click also waits for it to
+            // be visible.
             this.rendererChoix = this.bulleManager.choix.GetComponent<SpriteRenderer>();
             if (this.rendererChoix){
                 this.end = true;
@@ -75,10 +76,10 @@ public class Chaperon : MonoBehaviour
         if (this.controller.menu && this.controller.menu.visible){
             return;
         }
-        if (this.end){
+        if (this.end && this.rendererChoix.enabled){
             SceneManager.LoadScene("chap2");
         }
-        if (this.choixPerso){
+        if (this.choixPerso && this.end && this.rendererChoix.enabled){
             SceneManager.LoadScene("loup2");
         }
     }

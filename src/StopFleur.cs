@@ -25,9 +25,13 @@ public class StopFleur : MonoBehaviour
         }else if (this.tag == "arbre"){
             if (fleur1 == null){
                 Destroy(this.gameObject);
-                // These throw if fleur2 or fleur3 has already been destroyed.
-                Destroy(this.fleur2.gameObject);
-                Destroy(this.fleur3.gameObject);
+                // fleur2 or fleur3 may already have been picked.
+                if (fleur2 != null){
+                    Destroy(this.fleur2.gameObject);
+                }
+                if (fleur3 != null){
+                    Destroy(this.fleur3.gameObject);
+                }
             }
         }
         

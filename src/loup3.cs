@@ -90,11 +90,9 @@ public class loup3 : MonoBehaviour
     void Update()
     {
         //La plus ancienne bulle de la chaine apparait si la plus récente a complètement disparu
-        if(bullenulle == null && bulle1)
+        if(bullenulle == null && bulle1 && !renderer1.enabled)
         {
             renderer1.enabled = true;
-            // Set every frame while bulle1 exists, so it also re-grows bulle1 on the frames after
-            // the shrink started, until Destroy lands 0.2 s later.
             animator1.SetBool("isBig", true);
         }
 
@@ -114,7 +112,7 @@ public class loup3 : MonoBehaviour
         //Fin de la bulle
 
         //Si la première bulle a disparu, la deuxième apparait
-        if(bulle1 == null && bulle2)
+        if(bulle1 == null && bulle2 && !renderer2.enabled)
         {
             renderer2.enabled = true;
             animator2.SetBool("isBig", true);

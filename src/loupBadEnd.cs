@@ -107,7 +107,7 @@ public class loupBadEnd : MonoBehaviour
         //Fin de la bulle
 
         //Si la première bulle a disparu, la deuxième apparait
-        if(bulle2 && bulle1 == null)
+        if(bulle2 && bulle1 == null && !renderer2.enabled)
         {
             renderer2.enabled = true;
             animator2.SetBool("isBig", true);
@@ -126,7 +126,7 @@ public class loupBadEnd : MonoBehaviour
         }
         //Fin de la bulle
 
-        if(bulle3 && bulle3 && bulle2 == null)
+        if(bulle3 && bulle3 && bulle2 == null && !renderer3.enabled)
         {
             renderer3.enabled = true;
             animator3.SetBool("isBig", true);

@@ -122,7 +122,7 @@ public class loupEnd : MonoBehaviour
         }
         //Fin de la bulle
 
-        if(bulle1 == null && bulle2)
+        if(bulle1 == null && bulle2 && !renderer2.enabled)
         {
             renderer2.enabled = true;
             animator2.SetBool("isBig", true);
@@ -142,7 +142,7 @@ public class loupEnd : MonoBehaviour
         //Fin de la bulle
 
         //Si la deuxième bulle a disparu, la troisième apparait
-        if(bulle2 == null && bulle3)
+        if(bulle2 == null && bulle3 && !renderer3.enabled)
         {
             renderer3.enabled = true;
             animator3.SetBool("isBig", true);
@@ -186,7 +186,7 @@ public class loupEnd : MonoBehaviour
         }
         //Fin de la bulle
 
-        if(bulleChap1 == null && bulleChap2)
+        if(bulleChap1 == null && bulleChap2 && !bulleRenderer2.enabled)
         {
             bulleRenderer2.enabled = true;
             bulleAnim2.SetBool("isBig", true);
@@ -206,7 +206,7 @@ public class loupEnd : MonoBehaviour
         //Fin de la bulle
 
         //Si la deuxième bulle a disparu, la troisième apparait
-        if(bulleChap2 == null && bulleChap3)
+        if(bulleChap2 == null && bulleChap3 && !bulleRenderer3.enabled)
         {
             // The Chaperon sprite appears together with her third bubble.
             chapRenderer.enabled = true;

@@ -61,9 +61,11 @@ public class ChapitreUnTests
         Rigidbody2D corps = chap1.chaperon.GetComponent<Rigidbody2D>();
         Animator animator = chap1.chaperon.GetComponent<Animator>();
         Host.HoldKey("right");
+        corps.velocity = new Vector2(0, 1);
         Host.Frame();
         Assert.True(animator.GetBool("isWalkingRight"));
         Assert.Equal(30, corps.velocity.x);
+        Assert.Equal(1, corps.velocity.y);
         Host.ReleaseKey("right");
         Host.HoldKey("left");
         Host.Frame();

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -63,11 +64,7 @@ public class ChapitresTests
         Host.Frame();
         Assert.False(chap1.musique.audioSource1.isPlaying);
         Assert.True(chap1.musique.audioSource2.isPlaying);
-        while (chap1.bulle1 || chap1.bulle2)
-        {
-            Jeu.Appuyer();
-        }
-        Host.Frame();
+        FinirLeDialogue(chap1);
         Assert.False(chap1.musique.audioSource1.isPlaying);
         Assert.True(chap1.musique.audioSource2.isPlaying);
     }
@@ -81,11 +78,10 @@ public class ChapitresTests
         chap1.chaperon.SendMessage("OnMouseOver");
         Assert.Null(Cursor.texture);
         chap1.EntrerDansLaZone();
-        while (chap1.bulle1 || chap1.bulle2)
-        {
-            Jeu.Appuyer();
-        }
         Host.Frame();
+        chap1.chaperon.SendMessage("OnMouseDown");
+        Assert.Equal("chap1", Jeu.Scene);
+        FinirLeDialogue(chap1);
         chap1.chaperon.SendMessage("OnMouseOver");
         Assert.Same(chap1.chaperonScript.cursorTexture, Cursor.texture);
         chap1.chaperon.SendMessage("OnMouseExit");
@@ -97,8 +93,18 @@ public class ChapitresTests
         chap1.zone.tag = "choixPerso";
         chap1.EntrerDansLaZone();
         Host.Frame();
+        FinirLeDialogue(chap1);
         chap1.chaperon.SendMessage("OnMouseDown");
         Assert.Equal("loup2", Jeu.Scene);
+    }
+
+    private static void FinirLeDialogue(Chap1 chap1)
+    {
+        while (chap1.bulle1 || chap1.bulle2)
+        {
+            Jeu.Appuyer();
+        }
+        Host.Frame();
     }
 
     [Fact]
@@ -132,7 +138,8 @@ public class ChapitresTests
     [Fact]
     public void Fleurs_TroisFleursCueilliesFontPartirLaFleur_LaPremiereFaitPartirLArbre()
     {
-        foreach (string tag in new[] { "fleur", "arbre" })
+        // Under a tree, flower 2 may be picked before flower 1.
+        foreach ((string tag, int[] cueillies) in new[] { ("fleur", new[] { 0, 1, 2 }), ("arbre", new[] { 0 }), ("arbre", new[] { 1, 0 }) })
         {
             Jeu.Charger("chap2");
             MenuEnJeu menu = Jeu.NouveauMenu();
@@ -141,7 +148,7 @@ public class ChapitresTests
             clickable[] fleurs = { Jeu.Cliquable("fleur", menu, loup), Jeu.Cliquable("fleur", menu, loup), Jeu.Cliquable("fleur", menu, loup) };
             (stop.fleur1, stop.fleur2, stop.fleur3) = (fleurs[0].gameObject, fleurs[1].gameObject, fleurs[2].gameObject);
             Host.Frame();
-            foreach (clickable fleur in (tag == "fleur" ? fleurs : fleurs[..1]))
+            foreach (clickable fleur in cueillies.Select(i => fleurs[i]))
             {
                 Assert.True(stop);
                 Cursor.SetCursor(fleur.cursorTexture, Vector2.zero, CursorMode.Auto);
