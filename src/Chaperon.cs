@@ -43,14 +43,14 @@ public class Chaperon : MonoBehaviour
             // included, is set to zero each frame.
             this.rigidbody.velocity = new Vector2(30f, rigidbody.velocity.y);
         }else{
-            this.rigidbody.velocity = new Vector2(0f, 0f * rigidbody.velocity.y);
+            this.rigidbody.velocity = new Vector2(0f, 0f);
         }
 
         this.animator.SetBool("isWalkingLeft", this.controller.isWalkingLeft);
 
         // Runs after the right/idle step, so walking left overrides the zero velocity with -25.
         if (this.controller.isWalkingLeft){
-            this.rigidbody.velocity = new Vector2(-25f, 25f * rigidbody.velocity.y);
+            this.rigidbody.velocity = new Vector2(-25f, rigidbody.velocity.y);
         }
 
         if (this.bulleScript && this.bulleScript.dialogue){
