@@ -126,7 +126,7 @@ public class loupBadEnd : MonoBehaviour
         }
         //Fin de la bulle
 
-        if(bulle3 && bulle3 && bulle2 == null && !renderer3.enabled)
+        if(bulle3 && bulle2 == null && !renderer3.enabled)
         {
             renderer3.enabled = true;
             animator3.SetBool("isBig", true);
