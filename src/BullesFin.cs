@@ -95,10 +95,10 @@ public class BullesFin : MonoBehaviour
             }
 
             if (this.bulle1){
-                Vector3 small1 = this.bulle1.transform.lossyScale;
+                Vector3 size1 = this.bulle1.transform.lossyScale;
                 // Space only closes a bubble once it has fully grown, at scale 15; the 1.2 second
                 // delay lets the shrink animation play.
-                if (small1.x == 15 && Input.GetKeyUp("space") && !this.menu.visible){
+                if (size1.x == 15 && Input.GetKeyUp("space") && !this.menu.visible){
                     this.animator1.SetBool("isBig", false);
                     Destroy(this.bulle1, 1.2f);
                 }
@@ -111,8 +111,8 @@ public class BullesFin : MonoBehaviour
             }
 
             if (this.bulle2){
-                Vector3 small2 = this.bulle2.transform.lossyScale;
-                if (small2.x == 15 && Input.GetKeyUp("space") && !this.menu.visible){
+                Vector3 size2 = this.bulle2.transform.lossyScale;
+                if (size2.x == 15 && Input.GetKeyUp("space") && !this.menu.visible){
                     this.animator2.SetBool("isBig", false);
                     Destroy(this.bulle2, 1.2f);
                 }
@@ -124,8 +124,8 @@ public class BullesFin : MonoBehaviour
             }
 
             if (this.bulle3){
-                Vector3 small3 = this.bulle3.transform.lossyScale;
-                if (small3.x == 15 && Input.GetKeyUp("space") && !this.menu.visible){
+                Vector3 size3 = this.bulle3.transform.lossyScale;
+                if (size3.x == 15 && Input.GetKeyUp("space") && !this.menu.visible){
                     this.animator3.SetBool("isBig", false);
                     Destroy(this.bulle3, 1.2f);
                     // The scene changes at once, so bulle3's delayed destroy never matters.

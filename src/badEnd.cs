@@ -85,10 +85,10 @@ public class badEnd : MonoBehaviour
         }
 
         if (this.bulle2){
-            Vector3 small = this.bulle2.transform.lossyScale;
+            Vector3 size = this.bulle2.transform.lossyScale;
             // Full size is scale 15; after that the narration and background show and the bubble
             // is destroyed after 1.2 seconds.
-            if (small.x == 15 && Input.GetKeyUp("space") && !this.menu.visible){
+            if (size.x == 15 && Input.GetKeyUp("space") && !this.menu.visible){
                 this.narrationRenderer1.enabled = true;
                 this.fondRenderer.enabled = true;
                 Destroy(this.bulle2, 1.2f);
@@ -105,17 +105,17 @@ public class badEnd : MonoBehaviour
         }
 
         if (this.bulleChasseur){
-            Vector3 small = this.bulleChasseur.transform.lossyScale;
+            Vector3 size = this.bulleChasseur.transform.lossyScale;
             // The heroine's reply appears only after the hunter's bubble has fully grown.
-            if (small.x == 15 && this.bulleChap && Input.GetKeyUp("space") && !this.menu.visible){
+            if (size.x == 15 && this.bulleChap && Input.GetKeyUp("space") && !this.menu.visible){
                 this.bulleChapRenderer.enabled = true;
                 this.chapAnimator.SetBool("isBig", true);
             }
         }
 
         if (this.bulleChap){
-            Vector3 small = this.bulleChap.transform.lossyScale;
-            if (small.x == 15 && Input.GetKeyUp("space") && !this.menu.visible){
+            Vector3 size = this.bulleChap.transform.lossyScale;
+            if (size.x == 15 && Input.GetKeyUp("space") && !this.menu.visible){
                 this.narrationRenderer.enabled = true;
                 // Removes the hunter sound so the step above cannot fire again.
                 Destroy(this.audio);
