@@ -19,7 +19,7 @@ public class BulleManager : MonoBehaviour
     public GameObject chaperon;
 
     public bool beginDialog;
-    private SpriteRenderer spriteRenderer;
+    private SpriteRenderer chapRenderer;
     private bool dialogue;
     private bool maison;
     public bool end;
@@ -44,7 +44,7 @@ public class BulleManager : MonoBehaviour
     {
         this.bulle1intro = this.bulle1.GetComponent<bulleIntro>();
         this.bulle2intro = this.bulle2.GetComponent<bulleIntro>();
-        this.spriteRenderer = this.chaperon.GetComponent<SpriteRenderer>();
+        this.chapRenderer = this.chaperon.GetComponent<SpriteRenderer>();
         this.choixRenderer = this.choix.GetComponent<SpriteRenderer>();
         Cursor.SetCursor(null, Vector2.zero, cursorMode);
         this.chapBody = this.chaperon.GetComponent<Rigidbody2D>();
@@ -98,13 +98,13 @@ public class BulleManager : MonoBehaviour
         // A "maison" bubble brings the character back as soon as bubble 2 is gone, even while
         // bubble 1 still shows.
         if (this.bulle2 == null && this.maison){
-            this.spriteRenderer.enabled = true;
+            this.chapRenderer.enabled = true;
         }
 
         // The scene name is read once in Start; loup3 never reaches this end-of-dialogue branch.
         if (this.bulle1 == null && this.bulle2 == null && this.scene.name != "loup3"){
-            if (this.spriteRenderer){
-                this.spriteRenderer.enabled = true;
+            if (this.chapRenderer){
+                this.chapRenderer.enabled = true;
             }
             if (this.dialogue){
                 this.choixRenderer.enabled = true;
