@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs of the menu and of chap1, played in the scene that the example builds.</summary>
+/// <summary>The menu and chap1, played in the scene that the example builds.</summary>
 public class ChapitreUnTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs of the chapters: bubble zones, music, the heroine's choice, the house, flowers,
+/// <summary>The chapters: bubble zones, music, the heroine's choice, the house, flowers,
 /// story objects and loup3.</summary>
 public class ChapitresTests
 {

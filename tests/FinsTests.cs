@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs of the endings: loupBadEnd, loupEnd, chapEnd, loupBadEnd2, badEnd and goodEnd.</summary>
+/// <summary>The endings: loupBadEnd, loupEnd, chapEnd, loupBadEnd2, badEnd and goodEnd.</summary>
 public class FinsTests
 {
     [Fact]
