@@ -78,9 +78,9 @@ public class Chaperon : MonoBehaviour
         }
         if (this.end && this.rendererChoix.enabled){
             SceneManager.LoadScene("chap2");
-        }
-        if (this.choixPerso && this.end && this.rendererChoix.enabled){
-            SceneManager.LoadScene("loup2");
+            if (this.choixPerso){
+                SceneManager.LoadScene("loup2");
+            }
         }
     }
 
